@@ -47,6 +47,29 @@ namespace SocketPrinterBuilder
             label3.Text = Ip;
 
             ApPath = AppDomain.CurrentDomain.BaseDirectory;
+            _GetCurrentPorts();
+            RipPath = "";
+            //EXEのフォルダの２個上にSDP-RIP.exeがあるかどうか
+            if (File.Exists(ApPath + @"..\..\SDP-RIP.exe")) RipPath = ApPath + @"..\..\";
+            //EXEのフォルダの１個上にSDP-RIP.exeがあるかどうか
+            if (File.Exists(ApPath + @"..\SDP-RIP.exe")) RipPath = ApPath + @"..\";
+            //EXEのフォルダにSDP-RIP.exeがあるかどうか
+            if (File.Exists(ApPath + "SDP-RIP.exe")) RipPath = ApPath ;
+            if (RipPath == "")
+            {
+                // d:\ is only the dialog's starting folder. Cancelling ends the program.
+                RipPath = @"d:\";
+                if (_GetRipPath() == false) Environment.Exit(0);
+            }
+            GetInputChannels();
+            l_RIPpath.Text = RipPath;
+        }
+
+        /// <summary>
+        /// Reads the registered ports into CurrentPorts and their numbers into CurrPortNums.
+        /// </summary>
+        private void _GetCurrentPorts()
+        {
             //ポート一覧取得にはレジストリ操作が必要
             string RegPath = @"SYSTEM\CurrentControlSet\Control\Print\Monitors\Standard TCP/IP Port\Ports\";
             RegistryKey reg = Registry.LocalMachine.OpenSubKey(RegPath);
@@ -78,21 +101,6 @@ namespace SocketPrinterBuilder
                 // Any failure here clears the whole list, so no row is marked as existing.
                 CurrPortNums = new string[0];
             }
-            RipPath = "";
-            //EXEのフォルダの２個上にSDP-RIP.exeがあるかどうか
-            if (File.Exists(ApPath + @"..\..\SDP-RIP.exe")) RipPath = ApPath + @"..\..\";
-            //EXEのフォルダの１個上にSDP-RIP.exeがあるかどうか
-            if (File.Exists(ApPath + @"..\SDP-RIP.exe")) RipPath = ApPath + @"..\";
-            //EXEのフォルダにSDP-RIP.exeがあるかどうか
-            if (File.Exists(ApPath + "SDP-RIP.exe")) RipPath = ApPath ;
-            if (RipPath == "")
-            {
-                // d:\ is only the dialog's starting folder. Cancelling ends the program.
-                RipPath = @"d:\";
-                if (_GetRipPath() == false) Environment.Exit(0);
-            }
-            GetInputChannels();
-            l_RIPpath.Text = RipPath;
         }
 
         private int GetInputChannels()
@@ -385,16 +393,7 @@ namespace SocketPrinterBuilder
             _CreatePrinter(PN);
 
             //レジストリからポート名を取り出す
-            string RegPath = @"SYSTEM\CurrentControlSet\Control\Print\Monitors\Standard TCP/IP Port\Ports\";
-            RegistryKey reg = Registry.LocalMachine.OpenSubKey(RegPath);
-            try
-            {
-                CurrentPorts = reg.GetSubKeyNames();
-            }
-            catch
-            {
-                CurrentPorts = new string[0];
-            }
+            _GetCurrentPorts();
 
             GetInputChannels();
 

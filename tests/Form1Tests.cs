@@ -114,7 +114,7 @@ namespace SocketPrinterBuilder.Tests
         }
 
         [Fact]
-        public void CreatesPortsAndPrinters()
+        public void CreatesPortsAndPrintersAndMarksTheirRows()
         {
             Field<ComboBox>("comboBox1").Text = "Other";
             CreateForFirstTwoRows();
@@ -133,6 +133,7 @@ namespace SocketPrinterBuilder.Tests
                     Assert.Equal("SDP-RIP", printer.GetValue("Printer Driver"));
                 }
             }
+            Assert.Equal(new[] { "*", "*", " " }, Rows().Select(r => r.Substring(0, 1)));
         }
 
         [Fact]
