@@ -149,11 +149,11 @@ namespace SocketPrinterBuilder
                     if (Device != "" && Port != "" && Device != "Xiflow input%)")
                     {
                         // The device value ends in "%)", so two characters are cut, as in "Ch1%)"
-                        // to "Ch1". Row cnt in each of the three arrays matches row cnt of the
-                        // list box.
+                        // to "Ch1". A page setup not found stays empty. Row cnt in each of the
+                        // three arrays matches row cnt of the list box.
                         Inputs[0][cnt] = Device.Substring(0, Device.Length - 2);
                         Inputs[1][cnt] = Port.Substring(0, Port.Length - 1);
-                        Inputs[2][cnt] = PrnSet.Substring(0, PrnSet.Length - 1);
+                        Inputs[2][cnt] = PrnSet == "" ? "" : PrnSet.Substring(0, PrnSet.Length - 1);
 
                         //ポート設定済みかどうか
                         string exist = " ";

@@ -85,6 +85,8 @@ namespace SocketPrinterBuilder.Tests
                 "*Ch1                           *9100\t:A4 Proof",
                 "*Ch2                           *9101\t:A3 Plate",
                 " Pro... For Large Format Output 9102\t:B1 Proof",
+                // A channel without /PageSetup is listed with an empty page setup.
+                " Ch4                            9104\t:",
             }, Rows());
         }
 
@@ -133,7 +135,7 @@ namespace SocketPrinterBuilder.Tests
                     Assert.Equal("SDP-RIP", printer.GetValue("Printer Driver"));
                 }
             }
-            Assert.Equal(new[] { "*", "*", " " }, Rows().Select(r => r.Substring(0, 1)));
+            Assert.Equal(new[] { "*", "*", " ", " " }, Rows().Select(r => r.Substring(0, 1)));
         }
 
         [Fact]
