@@ -379,15 +379,16 @@ namespace SocketPrinterBuilder
 
             for (int j = 0; j < listBox1.SelectedIndices.Count; j++)
             {
-                if (PrName != "") PrName += ",";
-                if (PortN != "") PortN += ",";
+                // '/' is never in a file name, so _ValidFileName has taken it out of the names.
+                if (PrName != "") PrName += "/";
+                if (PortN != "") PortN += "/";
                 int i = listBox1.SelectedIndices[j];
                 PrName += Inputs[0][i];
                 PortN += Inputs[1][i];
             }
             // PN and PP stay index-aligned, one entry per selected row.
-            string[] PN = PrName.Split(',');
-            string[] PP = PortN.Split(',');
+            string[] PN = PrName.Split('/');
+            string[] PP = PortN.Split('/');
             _CreatePort(PN, PP);
             if (cb_PortOnly.Checked) return;
             _CreatePrinter(PN);
