@@ -94,7 +94,9 @@ namespace SocketPrinterBuilder
                         int n = (int)reg2.GetValue("PortNumber");
                         CurrPortNums[i] = n.ToString();
                     }
+                    reg2.Close();
                 }
+                reg.Close();
             }
             catch
             {
